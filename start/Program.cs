@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+Escenas.Registrar();
+Application.LoadLevel("MainMenu");
+Engine.Step(0.02f);
+Engine.Run(Console.In);
