@@ -219,7 +219,7 @@ namespace UnityEngine {
 		}
 
 		static void Act(string[] words, GameObject target, string rest) {
-			var data = new PointerEventData { position = words.Length > 3 ? new Vector2(Number(words[2]), Number(words[3])) : Vector2.zero };
+			var data = words[0] is "press" or "drag" or "release" ? new PointerEventData { position = new Vector2(Number(words[2]), Number(words[3])) } : null;
 			foreach (Component c in target.components.ToArray())
 				switch (words[0]) {
 					case "click" when c is Button button: button.onClick.Invoke(); break;
