@@ -94,7 +94,7 @@ public class Fase : Juego {
 		Assert.True(Get<Text>("ReadyText").enabled);
 		Jugar("press FireArea 0 0");
 		bool jefe = false, siguiente = false, sale = false;
-		for(int i = 0; i < 15000 && Texto("LvlText") == "STAGE 01"; i++){
+		for(int i = 0; i < 10000 && Texto("LvlText") == "STAGE 01"; i++){
 			jefe |= GameObject.FindWithTag("BigBoss") != null;
 			siguiente |= Get<Text>("NextLvlText").enabled;
 			sale |= (Jugador?.transform.position.z ?? 0) > 0;
@@ -203,7 +203,7 @@ public class Danos : Juego {
 		Cargar("Main");
 		PerderUltimaVida();
 		Jugar("click QuitButton");
-		Assert.DoesNotContain(ScoreManager.Cargar(), p => p.nombre == "Ana");
+		Assert.False(File.Exists(Tabla));
 	}
 
 	[Fact]
@@ -228,9 +228,9 @@ public class Enemigos : Juego {
 	[Fact]
 	public void LaNaveAvanzaEsquivaHaciaElCentroYDispara(){
 		Cargar("Main");
-		GameObject nave = Poner(Nivel.naves[0], 5, 16);
+		GameObject nave = Poner(Nivel.naves[0], 5, 12);
 		Engine.Step(1.5f);
-		Assert.InRange(nave.transform.position.z, 8, 9);
+		Assert.InRange(nave.transform.position.z, 4, 5);
 		Assert.Equal(5, nave.transform.position.x, 1);
 		Engine.Step(5);
 		Assert.True(nave.transform.position.x < 4);
@@ -246,6 +246,9 @@ public class Enemigos : Juego {
 		Engine.Step(0.1f);
 		Assert.False(nave.GetComponent<ManiobraEvasiva>().enabled || loop.GetComponent<ManiobraEvasiva2>().enabled || loop.GetComponent<iTween>().enabled);
 		Assert.True(nave.GetComponent<EvasiveManeuver>().enabled && loop.GetComponent<EvasiveManeuver>().enabled);
+		Engine.Step(3);
+		Assert.True(loop.transform.position.x < 2.5f);
+		Assert.True(nave.transform.position.z < 4);
 	}
 
 	[Fact]
@@ -255,6 +258,7 @@ public class Enemigos : Juego {
 		Engine.Step(1);
 		Assert.Equal(11, meteoro.transform.position.z, 1);
 		Assert.Equal(3, meteoro.transform.position.x);
+		Assert.NotEqual(Vector3.zero, meteoro.GetComponent<Rigidbody>().angularVelocity);
 		Engine.Step(1);
 		Assert.True(loop.transform.position.x > -2 && loop.transform.position.z < 16);
 		Assert.InRange(jefe.transform.position.z, 7, 9);
