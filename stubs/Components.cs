@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's built-in components: physics, rendering, audio, the UI, the
 // audio mixer, pointer events and UnityEvent. No device: a renderer draws nothing and a sound
 // only marks itself playing.
-using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -58,22 +57,22 @@ namespace UnityEngine.UI {
 		}
 	}
 
-	public class Slider : MonoBehaviour {
-		float current;
-		public readonly UnityEvent<float> onValueChanged = new UnityEvent<float>();
-		public float value {
+	/// <summary>A control whose value fires onValueChanged when it changes.</summary>
+	public class Control<T> : MonoBehaviour {
+		T current;
+		public readonly UnityEvent<T> onValueChanged = new UnityEvent<T>();
+		protected T Current {
 			get => current;
-			set { if (current != value) { current = value; onValueChanged.Invoke(value); } }
+			set { if (!EqualityComparer<T>.Default.Equals(current, value)) { current = value; onValueChanged.Invoke(value); } }
 		}
 	}
 
-	public class Toggle : MonoBehaviour {
-		bool on;
-		public readonly UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
-		public bool isOn {
-			get => on;
-			set { if (on != value) { on = value; onValueChanged.Invoke(value); } }
-		}
+	public class Slider : Control<float> {
+		public float value { get => Current; set => Current = value; }
+	}
+
+	public class Toggle : Control<bool> {
+		public bool isOn { get => Current; set => Current = value; }
 	}
 
 	public class InputField : MonoBehaviour {

@@ -50,6 +50,14 @@ public abstract class Juego {
 		Engine.Step(0.4f);
 	}
 
+	/// <summary>Ana plays stage 01 carrying this score and loses her last life.</summary>
+	protected static void GameOverCon(int puntuacion){
+		ScoreManager.Nombre = "Ana";
+		ScoreManager.PuntuacionMaxima = puntuacion;
+		Cargar("Main");
+		PerderUltimaVida();
+	}
+
 	/// <summary>The last life's health runs out.</summary>
 	protected static void PerderUltimaVida(){
 		ManejadorStatic.LivesPlayer = 1;

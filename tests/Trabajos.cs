@@ -185,10 +185,7 @@ public class Danos : Juego {
 
 	[Fact]
 	public void LaUltimaVidaTerminaEnGameOverYGuardaLaPuntuacion(){
-		ScoreManager.Nombre = "Ana";
-		ScoreManager.PuntuacionMaxima = 101;
-		Cargar("Main");
-		PerderUltimaVida();
+		GameOverCon(101);
 		Assert.Equal("Game Over !", Texto("GameOverText"));
 		Assert.Equal("0", Texto("LivesText"));
 		Assert.NotNull(GameObject.Find("RestartButton"));
@@ -198,20 +195,14 @@ public class Danos : Juego {
 
 	[Fact]
 	public void UnaPuntuacionDe100NoSeGuarda(){
-		ScoreManager.Nombre = "Ana";
-		ScoreManager.PuntuacionMaxima = 100;
-		Cargar("Main");
-		PerderUltimaVida();
+		GameOverCon(100);
 		Jugar("click QuitButton");
 		Assert.False(File.Exists(Tabla));
 	}
 
 	[Fact]
 	public void TrasElGameOverSeReiniciaOSeVuelveAlMenu(){
-		ScoreManager.Nombre = "Ana";
-		ScoreManager.PuntuacionMaxima = 300;
-		Cargar("Main");
-		PerderUltimaVida();
+		GameOverCon(300);
 		Jugar("click RestartButton");
 		Assert.Equal("0", Texto("ScoreText"));
 		Assert.Equal("5", Texto("LivesText"));
