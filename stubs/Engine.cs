@@ -98,8 +98,9 @@ namespace UnityEngine {
 		}
 
 		internal static void Wake(IEnumerable<GameObject> list) {
-			foreach (MonoBehaviour b in list.ToArray().Where(g => g.Live).SelectMany(g => g.components.OfType<MonoBehaviour>().ToArray()))
-				if (!b.awoken && b.gameObject.Live) { b.awoken = true; b.Send("Awake"); }
+			foreach (GameObject g in list.ToArray())
+				foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToArray())
+					if (!b.awoken && g.Live) { b.awoken = true; b.Send("Awake"); }
 		}
 
 		static void Frame() {
