@@ -21,7 +21,7 @@ public class ScoreScreen : MonoBehaviour {
 		float height = rowRectTransform.rect.height * ratio;
 		int rowCount = itemCount / columnCount;
 
-		if(itemCount % rowCount > 0)
+		if(itemCount % columnCount > 0)
 			rowCount++;
 
 		//adjust the height of the container so that it will just barely fit all its children

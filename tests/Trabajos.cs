@@ -42,6 +42,15 @@ public class MenuYNombre : Juego {
 }
 
 public class Puntuaciones_ : Juego {
+	/// <summary>The height a copy of the scene's list takes for the given columns and items (400 wide, rows 400x50).</summary>
+	static float AltoDeLaLista(int columnas, int elementos){
+		var pantalla = Get<ScoreScreen>("ScoreList");
+		pantalla.gameObject.SetActive(false);
+		pantalla.columnCount = columnas;
+		pantalla.itemCount = elementos;
+		return -Object.Instantiate(pantalla.gameObject).GetComponent<RectTransform>().offsetMin.y;
+	}
+
 	[Fact]
 	public void PantallaDePuntuaciones(){
 		ScoreManager.Nombre = "Ana";
@@ -52,6 +61,9 @@ public class Puntuaciones_ : Juego {
 		Assert.Equal(20, filas.Length);
 		Assert.Equal(new[] { "NombreText Ana", "ScoreText 1550", "NombreText Galaxy Wars", "ScoreText 1500" }, filas.Take(4));
 		Assert.Equal("ScoreText 700", filas[19]);
+		Assert.Equal(500, AltoDeLaLista(1, 10));
+		Assert.Equal(37.5f, AltoDeLaLista(4, 10));
+		Assert.Equal(12.5f, AltoDeLaLista(4, 3));
 		Jugar("click MenuButton");
 		Assert.NotNull(GameObject.Find("StartButton"));
 	}
