@@ -45,7 +45,6 @@ public class Puntuaciones_ : Juego {
 	/// <summary>The height a copy of the scene's list takes for the given columns and items (400 wide, rows 400x50).</summary>
 	static float AltoDeLaLista(int columnas, int elementos){
 		var pantalla = Get<ScoreScreen>("ScoreList");
-		pantalla.gameObject.SetActive(false);
 		pantalla.columnCount = columnas;
 		pantalla.itemCount = elementos;
 		return -Object.Instantiate(pantalla.gameObject).GetComponent<RectTransform>().offsetMin.y;
