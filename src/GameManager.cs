@@ -93,11 +93,11 @@ public class GameManager : MonoBehaviour {
 				}
 				// Clears the score carried between stages so a restart begins at zero.
 				ScoreManager.PuntuacionMaxima = 0;
-				LivesPlayer = 5;
+				LivesPlayer = ManejadorStatic.DefaultLives;
 				
 				gameOverText.text = "Game Over !";
-				// Must come after LivesPlayer = 5, because that setter writes "5" into the same
-				// label.
+				// Must come after LivesPlayer is reset, because that setter writes the default lives
+				// into the same label.
 				currentLives.text = "0";
 			}
 			else{
@@ -334,8 +334,8 @@ public class GameManager : MonoBehaviour {
 			ScoreManager.Guardar();
 		}
 		ScoreManager.PuntuacionMaxima = 0;
-		LivesPlayer = 5;
-		ScoreManager.Nombre = "Unknown";
+		LivesPlayer = ManejadorStatic.DefaultLives;
+		ScoreManager.Nombre = ScoreManager.nombreDefault;
 		Application.LoadLevel("MainMenu");
 	}
 }

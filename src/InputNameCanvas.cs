@@ -23,7 +23,7 @@ public class InputNameCanvas : MonoBehaviour {
 				ScoreManager.Nombre = nombreInput.text;	
 			}
 			else{
-				ScoreManager.Nombre = "Unknown";
+				ScoreManager.Nombre = ScoreManager.nombreDefault;
 			}
 			ScoreManager.PuntuacionMaxima = 0;
 			Application.LoadLevel("Main");

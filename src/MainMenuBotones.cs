@@ -24,7 +24,7 @@ public class MainMenuBotones : MonoBehaviour {
 			// inputfield is set only when Start found inputCanvas.
 			inputfield.ShowCanvas();
 		}
-		ManejadorStatic.LivesPlayer = 5;
+		ManejadorStatic.LivesPlayer = ManejadorStatic.DefaultLives;
 	}
 	public void QuitButton(){
 		

@@ -4,7 +4,7 @@
 public class ManejadorStatic{
 
 	public const int DefaultLives=5;
-	static int livesPlayer = 5;
+	static int livesPlayer = DefaultLives;
 
 	public static int LivesPlayer{
 		get{return livesPlayer;}

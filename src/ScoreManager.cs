@@ -8,7 +8,7 @@ public static class ScoreManager {
 	public static int limitScores = 15;
 
 	static int puntuacionMaxima = 0;
-	static string nombre = "Unknown";
+	static string nombre = nombreDefault;
 	static string rutaArchivo = Application.persistentDataPath + "/puntuacion.dat";
 
 	public static int PuntuacionMaxima

@@ -21,9 +21,9 @@ public abstract class Juego {
 		PlayerPrefs.DeleteAll();
 		Time.timeScale = 1;
 		Input.acceleration = new Vector3(0, 0, -1);
-		ManejadorStatic.LivesPlayer = 5;
+		ManejadorStatic.LivesPlayer = ManejadorStatic.DefaultLives;
 		ScoreManager.PuntuacionMaxima = 0;
-		ScoreManager.Nombre = "Unknown";
+		ScoreManager.Nombre = ScoreManager.nombreDefault;
 	}
 
 	protected static void Cargar(string escena){
