@@ -48,7 +48,7 @@ public class PauseMenuManager : MonoBehaviour {
 
 	void Pause(){
 		// Any nonzero scale counts as running and becomes 0.
-		Time.timeScale = (float)(Time.timeScale == 0 ? 1 : 0);
+		Time.timeScale = Time.timeScale == 0 ? 1 : 0;
 		Lowpass();
 	}
 

@@ -40,7 +40,7 @@ public class ScoreScreen : MonoBehaviour {
 				j++;
 
 			//create a new item, name it, and set the parent
-			GameObject newItem = GameObject.Instantiate(itemPrefab) as GameObject;
+			GameObject newItem = GameObject.Instantiate(itemPrefab);
 			newItem.name = gameObject.name + " item at (" + i + "," + j + ")";
 			newItem.transform.SetParent (gameObject.transform, false);
 
