@@ -87,8 +87,6 @@ public static class ScoreManager {
 		} else {
 			Debug.Log("Cargar: no existe archivo");
 			stream = File.Create (rutaArchivo);
-			puntuaciones = new List<Puntuaciones>();
-
 			puntuaciones=CrearDefaultPuntuaciones();
 
 			Escribir (stream, puntuaciones);
