@@ -41,7 +41,7 @@ public class MenuYNombre : Juego {
 	}
 }
 
-public class Puntuaciones_ : Juego {
+public class TablaDePuntuaciones : Juego {
 	/// <summary>The height a copy of the scene's list takes for the given columns and items (400 wide, rows 400x50).</summary>
 	static float AltoDeLaLista(int columnas, int elementos){
 		var pantalla = Get<ScoreScreen>("ScoreList");
@@ -124,7 +124,7 @@ public class Fase : Juego {
 	}
 }
 
-public class Jugador_ : Juego {
+public class NaveDelJugador : Juego {
 	[Fact]
 	public void ElTouchPadMueveLaNave(){
 		Cargar("Main");
