@@ -185,8 +185,7 @@ public class Danos : Juego {
 		Cargar("Main");
 		Jugar("press TouchPad 0 0", "drag TouchPad 0 100", "wait 0.3", "release TouchPad 0 0");
 		Jugador.GetComponent<PlayerHealthManager>().currentHealth = 10;
-		Poner(Nivel.naves[0].GetComponent<WeaponController>().shot, 0, 2);
-		Engine.Step(0.3f);
+		Impacto();
 		Assert.Null(GameObject.Find("Player"));
 		Assert.Equal("4", Texto("LivesText"));
 		Engine.Step(1);
